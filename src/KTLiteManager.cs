@@ -76,6 +76,7 @@ public class KTLiteManager : MonoBehaviour
 
 	private void Init()
 	{
+		KTAccountManager.SetLoginStatusChangedCallback(this, new KTAccountManager.Callback(OnLoginStatusChange));
 	}
 
 	//====================================================================================
@@ -418,6 +419,7 @@ public class KTLiteManager : MonoBehaviour
 	//====================================================================================
 	public static void ShowInterstitialNotification()
 	{
+		KTPlay.ShowInterstitialNotification();
 	}
 
 
