@@ -49,17 +49,23 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		private readonly List<(string name, IEnumerator body)> routines = new List<(string, IEnumerator)>();
-		private readonly Dictionary<IEnumerator, float> resumeAt = new Dictionary<IEnumerator, float>();
+		private readonly List<Routine> routines = new List<Routine>();
 		private readonly List<(string name, float at)> invokes = new List<(string, float)>();
+
+		private class Routine
+		{
+			public string name;
+			public IEnumerator body;
+			public float resumeAt;
+		}
 
 		/// <summary>Runs the named method's coroutine up to its first yield; the frames run the rest.</summary>
 		public void StartCoroutine(string methodName)
 		{
 			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			IEnumerator body = (IEnumerator)m.Invoke(this, null);
-			routines.Add((methodName, body));
-			Step(body);
+			Routine routine = new Routine { name = methodName, body = (IEnumerator)m.Invoke(this, null) };
+			routines.Add(routine);
+			Step(routine);
 		}
 
 		public void StopCoroutine(string methodName) => routines.RemoveAll(r => r.name == methodName);
@@ -67,20 +73,20 @@ namespace UnityEngine
 		public bool IsInvoking(string methodName) => invokes.Exists(i => i.name == methodName);
 		public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.name == methodName);
 
-		private void Step(IEnumerator body)
+		private void Step(Routine routine)
 		{
-			if (!body.MoveNext())
-				routines.RemoveAll(r => r.body == body);
+			if (!routine.body.MoveNext())
+				routines.Remove(routine);
 			else
-				resumeAt[body] = Engine.now + (body.Current is WaitForSeconds wait ? wait.seconds : 0f);
+				routine.resumeAt = Engine.now + (routine.body.Current is WaitForSeconds wait ? wait.seconds : 0f);
 		}
 
 		// Resumes the coroutines and runs the Invokes that are due at this frame's game time.
 		internal void RunDue()
 		{
-			foreach ((string name, IEnumerator body) in routines.ToList())
-				if (routines.Exists(r => r.body == body) && Engine.now >= resumeAt[body])
-					Step(body);
+			foreach (Routine routine in routines.ToList())
+				if (routines.Contains(routine) && Engine.now >= routine.resumeAt)
+					Step(routine);
 			foreach ((string name, float at) invoke in invokes.ToList())
 				if (Engine.now >= invoke.at && invokes.Remove(invoke))
 					Message(invoke.name);

@@ -88,7 +88,7 @@ public class GameTests : SceneTest
 		buy.setUIToast(2, "GameController", "payMentCallBack");
 		Assert.False(buy.active);
 		buy.setUIToast(2, "GameController", "payMentCallBack");
-		Assert.Single(Log.Split('\n').Where(l => l.Contains("pay buyCoin1")));
+		Assert.Single(Log.Split('\n'), l => l.Contains("pay buyCoin1"));
 
 		Engine.Frame();
 		Assert.False(game.isPayMM);
