@@ -282,13 +282,15 @@ namespace UnityEngine
 			now += Time.deltaTime;
 			foreach (MonoBehaviour b in Live())
 			{
-				if (b.active && !b.started)
+				// An Update before it may have deactivated this object.
+				if (!b.active)
+					continue;
+				if (!b.started)
 				{
 					b.started = true;
 					b.Message("Start");
 				}
-				if (b.active)
-					b.Message("Update");
+				b.Message("Update");
 			}
 			foreach (MonoBehaviour b in Live())
 				b.RunDue();
