@@ -116,7 +116,7 @@ public class TutorialManager : BrisanoInput.InputReceiver
 			}));
 		}
 		// Registers at int.MinValue priority, the same value the purchase and revive dialogs use.
-		base.RegisterWithInputManager(-2147483648);
+		base.RegisterWithInputManager(int.MinValue);
 	}
 
 	private void OnDisable()

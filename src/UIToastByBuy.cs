@@ -10,7 +10,7 @@ public class UIToastByBuy : BrisanoInput.InputReceiver
 {
 	private void OnEnable()
 	{
-		base.RegisterWithInputManager(-2147483648);
+		base.RegisterWithInputManager(int.MinValue);
 	}
 
 	private void OnDisable()

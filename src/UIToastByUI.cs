@@ -9,7 +9,7 @@ public class UIToastByUI : BrisanoInput.InputReceiver
 {
 	public void OnEnable()
 	{
-		base.RegisterWithInputManager(-2147483648);
+		base.RegisterWithInputManager(int.MinValue);
 	}
 
 	private void OnDisable()
