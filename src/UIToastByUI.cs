@@ -154,18 +154,18 @@ public class UIToastByUI : BrisanoInput.InputReceiver
 			this.timeWait.text = this.totaleTime + string.Empty;
 			this.timeWait.scale = new Vector3(6f, 6f, 7.5f);
 		}
-		else if ((float)this.heat / (float)Application.targetFrameRate >= 0f && (float)this.heat / (float)Application.targetFrameRate <= 0.1)
+		else if ((float)this.heat / Application.targetFrameRate >= 0f && (float)this.heat / Application.targetFrameRate <= 0.1)
 		{
-			if ((float)Application.targetFrameRate > 0.06)
+			if (Application.targetFrameRate > 0.06)
 			{
-				this.timeWait.scale = new Vector3(150f * (float)this.heat / (float)Application.targetFrameRate, 150f * (float)this.heat / (float)Application.targetFrameRate, 7.5f);
+				this.timeWait.scale = new Vector3(150f * this.heat / Application.targetFrameRate, 150f * this.heat / Application.targetFrameRate, 7.5f);
 			}
 		}
-		else if ((float)this.heat / (float)Application.targetFrameRate >= 0.1 && (float)this.heat / (float)Application.targetFrameRate <= 0.2)
+		else if ((float)this.heat / Application.targetFrameRate >= 0.1 && (float)this.heat / Application.targetFrameRate <= 0.2)
 		{
-			if (0.2f - (float)this.heat / (float)Application.targetFrameRate > 0.06)
+			if (0.2f - (float)this.heat / Application.targetFrameRate > 0.06)
 			{
-				this.timeWait.scale = new Vector3(150f * (0.2f - (float)this.heat / (float)Application.targetFrameRate), 150f * (0.2f - (float)this.heat / (float)Application.targetFrameRate), 7.5f);
+				this.timeWait.scale = new Vector3(150f * (0.2f - (float)this.heat / Application.targetFrameRate), 150f * (0.2f - (float)this.heat / Application.targetFrameRate), 7.5f);
 			}
 		}
 		else
