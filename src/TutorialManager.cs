@@ -12,7 +12,7 @@ public class TutorialManager : BrisanoInput.InputReceiver
 		// Releases assets left over from the previous screen before the hint sprites are shown.
 		Resources.UnloadUnusedAssets();
 		// Reset on every enable so a drag during the slide-in cannot close the overlay early.
-		this.isMoveOVer = false;
+		this.isMoveOver = false;
 		// TutorialData.levelTutorial picks which of the four hints runs; any value outside 0 to 3
 		// shows no hint and starts no tween, so MoveEnd never runs and the overlay can never be
 		// dismissed.
@@ -130,7 +130,7 @@ public class TutorialManager : BrisanoInput.InputReceiver
 	/// </summary>
 	public override bool DragStart(Vector2 position)
 	{
-		if (this.isMoveOVer)
+		if (this.isMoveOver)
 		{
 			base.transform.gameObject.SetActive(false);
 		}
@@ -143,7 +143,7 @@ public class TutorialManager : BrisanoInput.InputReceiver
 	/// </summary>
 	private void MoveEnd()
 	{
-		this.isMoveOVer = true;
+		this.isMoveOver = true;
 		if (TutorialData.levelTutorial == 0)
 		{
 			this.text1.gameObject.SetActive(true);
@@ -178,7 +178,7 @@ public class TutorialManager : BrisanoInput.InputReceiver
 
 	public tk2dSprite text4;
 
-	private bool isMoveOVer;
+	private bool isMoveOver;
 
 	public AutoScale autoscale;
 }

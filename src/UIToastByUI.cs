@@ -47,8 +47,8 @@ public class UIToastByUI : BrisanoInput.InputReceiver
 			this.costMoney.text = GameController.RESURRECTION_PRICE[GameController.instance.currentResurrectionTimes] + "@";
 			this.costMoney.gameObject.SetActive(true);
 		}
-		this.totaleTime = 5;
-		this.timeWait.text = this.totaleTime + string.Empty;
+		this.timeLeft = 5;
+		this.timeWait.text = this.timeLeft + string.Empty;
 		// Shows how far the player is from the offline high score only when that gap is positive.
 		if (GlobalController.instance.offlineHighScore - GameController.instance.score > 0)
 		{
@@ -150,8 +150,8 @@ public class UIToastByUI : BrisanoInput.InputReceiver
 		if (this.heat >= Application.targetFrameRate)
 		{
 			this.heat = 0;
-			this.totaleTime--;
-			this.timeWait.text = this.totaleTime + string.Empty;
+			this.timeLeft--;
+			this.timeWait.text = this.timeLeft + string.Empty;
 			this.timeWait.scale = new Vector3(6f, 6f, 7.5f);
 		}
 		else if ((float)this.heat / Application.targetFrameRate >= 0f && (float)this.heat / Application.targetFrameRate <= 0.1)
@@ -173,7 +173,7 @@ public class UIToastByUI : BrisanoInput.InputReceiver
 			this.timeWait.scale = new Vector3(6f, 6f, 7.5f);
 		}
 		// A timer that runs out counts as declining the revive.
-		if (this.totaleTime == 0)
+		if (this.timeLeft == 0)
 		{
 			GameController.instance.GameOver();
 			GameController.instance.currentResurrectionTimes = 0;
@@ -209,7 +209,7 @@ public class UIToastByUI : BrisanoInput.InputReceiver
 
 	private int heat;
 
-	private int totaleTime;
+	private int timeLeft;
 
 	public bool isStopHeat;
 }
