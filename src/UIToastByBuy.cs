@@ -174,10 +174,8 @@ public class UIToastByBuy : BrisanoInput.InputReceiver
 			this.qieSprite.gameObject.SetActive(false);
 			this.buyText.gameObject.SetActive(false);
 			this.unLockText.gameObject.SetActive(false);
-			string text = "购买成功";
-			string text2 = "恭喜你获得" + this.productName[GameController.instance.productID];
-			this.upText.text = text;
-			this.downText.text = text2;
+			this.upText.text = "购买成功";
+			this.downText.text = "恭喜你获得" + this.productName[GameController.instance.productID];
 			this.buttonYesButton.text = "确定";
 			this.buttonNoButton.text = "取消";
 			this.yesButton.SetFlash(false);
@@ -200,13 +198,11 @@ public class UIToastByBuy : BrisanoInput.InputReceiver
 			this.qieSprite.gameObject.SetActive(false);
 			this.buyText.gameObject.SetActive(false);
 			this.unLockText.gameObject.SetActive(false);
-			string text3 = "购买失败";
-			string text4 = string.Empty;
 			// The dialog is hidden before its failure text is filled in, so that text shows only
 			// if the dialog is enabled again.
 			base.gameObject.SetActive(false);
-			this.upText.text = text3;
-			this.downText.text = text4;
+			this.upText.text = "购买失败";
+			this.downText.text = string.Empty;
 			this.buttonYesButton.text = "重试";
 			this.buttonNoButton.text = "取消";
 			this.yesButton.SetFlash(false);
