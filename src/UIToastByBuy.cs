@@ -46,12 +46,12 @@ public class UIToastByBuy : BrisanoInput.InputReceiver
 		this.buyState = 0;
 		// Builds the price and item prompt, e.g. product 2 shows a price of 6 and the 2880-coin
 		// description.
-		string text = "是否花费" + this.productValue[product] + "元";
-		string text2 = "购买" + this.productDesName[product] + "?";
-		this.upText.text = text;
-		this.downText.text = text2;
-		this.upText1.text = text;
-		this.downText1.text = text2;
+		string priceText = "是否花费" + this.productValue[product] + "元";
+		string itemText = "购买" + this.productDesName[product] + "?";
+		this.upText.text = priceText;
+		this.downText.text = itemText;
+		this.upText1.text = priceText;
+		this.downText1.text = itemText;
 		this.buttonYesButton.text = "购买";
 		this.buttonNoButton.text = "取消";
 		// On the cmcc channel no dialog is shown: payment starts at once and the dialog hides
