@@ -10,13 +10,13 @@ public class Yodo1AndroidManager
 	public static void init()
 	{
 		// Creates the Java object once; later calls do nothing.
-		if (Yodo1AndroidManager.aJC == null)
+		if (Yodo1AndroidManager.plugin == null)
 		{
 			using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
 				using (androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 				{
-					Yodo1AndroidManager.aJC = new AndroidJavaObject("com.valdedor.Yodo1Manager.Yodo1Manager", new object[0]);
+					Yodo1AndroidManager.plugin = new AndroidJavaObject("com.valdedor.Yodo1Manager.Yodo1Manager", new object[0]);
 				}
 			}
 		}
@@ -24,7 +24,7 @@ public class Yodo1AndroidManager
 
 	public static void pay(string productId, string gameobjec, string funName)
 	{
-		Yodo1AndroidManager.aJC.Call("pay", new object[]
+		Yodo1AndroidManager.plugin.Call("pay", new object[]
 		{
 			productId,
 			gameobjec,
@@ -37,7 +37,7 @@ public class Yodo1AndroidManager
 	/// </summary>
 	public static bool isPay(int id)
 	{
-		return id == 0 || Yodo1AndroidManager.aJC.Call<bool>("isPay", new object[]
+		return id == 0 || Yodo1AndroidManager.plugin.Call<bool>("isPay", new object[]
 		{
 			Yodo1AndroidManager.productID[id]
 		});
@@ -45,7 +45,7 @@ public class Yodo1AndroidManager
 
 	public static bool isExitGameView()
 	{
-		return Yodo1AndroidManager.aJC.Call<bool>("isExitGameView", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<bool>("isExitGameView", new object[0]);
 	}
 
 	public static bool hasHardBilling()
@@ -55,67 +55,67 @@ public class Yodo1AndroidManager
 
 	public static bool HasKT()
 	{
-		return Yodo1AndroidManager.aJC.Call<bool>("HasKT", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<bool>("HasKT", new object[0]);
 	}
 
 	public static bool isShowBaiduExitGame()
 	{
-		return Yodo1AndroidManager.aJC.Call<bool>("isShowBaiduExitGame", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<bool>("isShowBaiduExitGame", new object[0]);
 	}
 
 	public static bool isHasGift()
 	{
-		return Yodo1AndroidManager.aJC.Call<bool>("isHasGift", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<bool>("isHasGift", new object[0]);
 	}
 
 	public static string getChannelName()
 	{
-		return Yodo1AndroidManager.aJC.CallStatic<string>("getChannelName", new object[0]);
+		return Yodo1AndroidManager.plugin.CallStatic<string>("getChannelName", new object[0]);
 	}
 
 	public static string getBannerPercent()
 	{
-		return Yodo1AndroidManager.aJC.CallStatic<string>("bannerPercent", new object[0]);
+		return Yodo1AndroidManager.plugin.CallStatic<string>("bannerPercent", new object[0]);
 	}
 
 	public static string getVersionName()
 	{
-		return Yodo1AndroidManager.aJC.CallStatic<string>("getVersionName", new object[0]);
+		return Yodo1AndroidManager.plugin.CallStatic<string>("getVersionName", new object[0]);
 	}
 
 	public static string getPayChannelName()
 	{
-		return Yodo1AndroidManager.aJC.CallStatic<string>("getPayChannelName", new object[0]);
+		return Yodo1AndroidManager.plugin.CallStatic<string>("getPayChannelName", new object[0]);
 	}
 
 	public static bool isMusicAvailable()
 	{
-		return Yodo1AndroidManager.aJC.Call<bool>("isMusicAvailable", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<bool>("isMusicAvailable", new object[0]);
 	}
 
 	public static void showMoreGames()
 	{
-		Yodo1AndroidManager.aJC.Call("showMoreGames", new object[0]);
+		Yodo1AndroidManager.plugin.Call("showMoreGames", new object[0]);
 	}
 
 	public static void showAd()
 	{
-		Yodo1AndroidManager.aJC.Call("showAd", new object[0]);
+		Yodo1AndroidManager.plugin.Call("showAd", new object[0]);
 	}
 
 	public static void exitGame()
 	{
-		Yodo1AndroidManager.aJC.Call("exitGame", new object[0]);
+		Yodo1AndroidManager.plugin.Call("exitGame", new object[0]);
 	}
 
 	public static void exitGameBaidu()
 	{
-		Yodo1AndroidManager.aJC.Call("exitGameBaidu", new object[0]);
+		Yodo1AndroidManager.plugin.Call("exitGameBaidu", new object[0]);
 	}
 
 	public static string getBasicConfigValue(string key)
 	{
-		return Yodo1AndroidManager.aJC.Call<string>("getBasicConfigValue", new object[]
+		return Yodo1AndroidManager.plugin.Call<string>("getBasicConfigValue", new object[]
 		{
 			key
 		});
@@ -123,22 +123,22 @@ public class Yodo1AndroidManager
 
 	public static string getPhoneModel()
 	{
-		return Yodo1AndroidManager.aJC.Call<string>("getPhoneModel", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<string>("getPhoneModel", new object[0]);
 	}
 
 	public static bool isShowActivationCode()
 	{
-		return Yodo1AndroidManager.aJC.Call<bool>("isShowActivationCode", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<bool>("isShowActivationCode", new object[0]);
 	}
 
 	public static void showActivationCodeDialog()
 	{
-		Yodo1AndroidManager.aJC.Call("showActivationCodeDialog", new object[0]);
+		Yodo1AndroidManager.plugin.Call("showActivationCodeDialog", new object[0]);
 	}
 
 	public static void OpenUri(string url)
 	{
-		Yodo1AndroidManager.aJC.Call("OpenUri", new object[]
+		Yodo1AndroidManager.plugin.Call("OpenUri", new object[]
 		{
 			url
 		});
@@ -157,15 +157,15 @@ public class Yodo1AndroidManager
 
 	public static string getRankID()
 	{
-		return Yodo1AndroidManager.aJC.Call<string>("getRankID", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<string>("getRankID", new object[0]);
 	}
 
 	public static bool isShowMoreGameButton()
 	{
-		return Yodo1AndroidManager.aJC.Call<bool>("isShowMoreGameButton", new object[0]);
+		return Yodo1AndroidManager.plugin.Call<bool>("isShowMoreGameButton", new object[0]);
 	}
 
-	private static AndroidJavaObject aJC;
+	private static AndroidJavaObject plugin;
 
 	/// <summary>
 	/// SDK product ids; the array position is the product id used across the purchase UI.
