@@ -22,12 +22,12 @@ public class Yodo1AndroidManager
 		}
 	}
 
-	public static void pay(string productId, string gameobjec, string funName)
+	public static void pay(string productId, string gameObjectName, string funName)
 	{
 		Yodo1AndroidManager.plugin.Call("pay", new object[]
 		{
 			productId,
-			gameobjec,
+			gameObjectName,
 			funName
 		});
 	}
